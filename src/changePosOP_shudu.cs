@@ -42,7 +42,7 @@ public class changePosOP_shudu : baseGuizi
 
     /// <summary>
     /// Shuffles in place and returns the same list; each slot swaps with a random index in [0,
-    /// Count-2], because the upper bound of Next is exclusive.
+    /// Count-1], the upper bound of Next being exclusive.
     /// </summary>
     private List<int> ListRandom(List<int> myList)
     {
@@ -51,7 +51,7 @@ public class changePosOP_shudu : baseGuizi
         int temp = 0;
         for (int i = 0; i < myList.Count; i++)
         {
-            num = r.Next(0, myList.Count - 1);
+            num = r.Next(0, myList.Count);
             if (num != i)
             {
                 temp = myList[i];

@@ -93,6 +93,20 @@ public class PuzzleTests
     }
 
     [Fact]
+    public void ShuduShuffleCanKeepATwoTileOrder()
+    {
+        bool kept = false;
+        for (int i = 0; i < 40 && !kept; i++)
+        {
+            GameObject panel = Scene.Build("changePosOP_shudu", "x");
+            panel.GetComponent<changePosOP_shudu>().numb = new List<int> { 1, 2 };
+            Host.Run(0.02f);
+            kept = Shown(panel, "btn/1/1");
+        }
+        Assert.True(kept);
+    }
+
+    [Fact]
     public void Chose1to2ShowsOneRandomPicture()
     {
         HashSet<bool> firstShown = new HashSet<bool>();
