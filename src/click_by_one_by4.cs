@@ -164,8 +164,8 @@ public class click_by_one_by4 : baseGuizi {
     }
 
     /// <summary>
-    /// Unlike the other variants, the last correct step also returns true, so the caller does not
-    /// reset and the lights stay on.
+    /// Unlike the other variants, the last correct step also returns true when it opens, so the
+    /// caller does not reset and the lights stay on; when GetCanOp refuses, it restarts like them.
     /// </summary>
     bool check(string numb)
     {
@@ -178,9 +178,11 @@ public class click_by_one_by4 : baseGuizi {
                     onOpen();
                     isOver = true;
                 }
+                else
+                {
+                    return false;
+                }
             }
-            // After the final step index goes past the end; a later tap is stopped only if isOver
-            // was set.
             index++;
             return true;
         }

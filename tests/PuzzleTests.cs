@@ -192,6 +192,18 @@ public class PuzzleTests
     }
 
     [Fact]
+    public void ClickByOneBy4RestartsWhenItCannotOpen()
+    {
+        GameObject panel = Show("click_by_one_by4");
+        panel.GetComponent<click_by_one_by4>().onOpen();
+        Host.Run(1);
+        panel.SetActive(true);
+        Tap(panel, "btn/3", "btn/1", "btn/2", "btn/3");
+        Assert.True(Shown(panel, "btn/3/light"));
+        Assert.False(Shown(panel, "btn/2/light"));
+    }
+
+    [Fact]
     public void ClickByOneByMoveRaisesAndDropsTheButton()
     {
         GameObject panel = Show("click_by_one_by_move");
