@@ -3,8 +3,6 @@ using System.Collections;
 using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Swap puzzle on a 4x4 grid: the player swaps tile values until every row and every column sums to
@@ -47,14 +45,12 @@ public class changePosOP_shudu : baseGuizi
     private List<int> ListRandom(List<int> myList)
     {
         System.Random r = new System.Random();
-        int num = 0;
-        int temp = 0;
         for (int i = 0; i < myList.Count; i++)
         {
-            num = r.Next(0, myList.Count);
+            int num = r.Next(0, myList.Count);
             if (num != i)
             {
-                temp = myList[i];
+                int temp = myList[i];
                 myList[i] = myList[num];
                 myList[num] = temp;
             }
@@ -187,16 +183,16 @@ public class changePosOP_shudu : baseGuizi
         else if (seleOBJ == null)
         {
             seleOBJ = go;
-            showOutLin(go);
+            showOutLine(go);
         }
         else
         {
             // Both values are read before either is written; swapping the read/write order would
             // copy one value over the other.
-            int t = GetNumb(int.Parse(seleOBJ.name));
-            int t2 = GetNumb(int.Parse(go.name));
-            SetNumb(seleOBJ, t2);
-            SetNumb(go, t);
+            int seleValue = GetNumb(int.Parse(seleOBJ.name));
+            int goValue = GetNumb(int.Parse(go.name));
+            SetNumb(seleOBJ, goValue);
+            SetNumb(go, seleValue);
             initBtnNumb(go);
             // initBtnNumb clears every outline under seleRoot, so the selection highlight vanishes
             // after a swap.
@@ -208,7 +204,7 @@ public class changePosOP_shudu : baseGuizi
 
     void SetNumb(GameObject go, int nmb)
     {
-        numb[(int.Parse(go.name)) - 1] = nmb;
+        numb[int.Parse(go.name) - 1] = nmb;
     }
 
     int GetNumb(int n)
@@ -222,32 +218,32 @@ public class changePosOP_shudu : baseGuizi
     /// </summary>
     void check()
     {
-        int index = 0;
-        int[,] numbArrry = new int[4, 4];
+        int row = 0;
+        int[,] numbArray = new int[4, 4];
         for (int i = 0; i < numb.Count; i++)
         {
-            // Works only because i rises by one at a time; index moves to the next row each time i
-            // reaches a multiple of 4.
-            if (i >= (index + 1) * 4)
+            // Works only because i rises by one at a time; row moves on each time i reaches a
+            // multiple of 4.
+            if (i >= (row + 1) * 4)
             {
-                index++;
+                row++;
             }
-            print(index + "-" + i);
-            numbArrry[index, i % 4] = numb[i];
+            print(row + "-" + i);
+            numbArray[row, i % 4] = numb[i];
         }
         // Row n and column n are checked together; this relies on the grid being square.
-        for (int n = 0; n < numbArrry.GetLength(0); n++)
+        for (int n = 0; n < numbArray.GetLength(0); n++)
         {
-            int t = 0;
-            int t2 = 0;
-            for (int t1 = 0; t1 < numbArrry.GetLength(1); t1++)
+            int rowSum = 0;
+            int columnSum = 0;
+            for (int m = 0; m < numbArray.GetLength(1); m++)
             {
-                t += numbArrry[n, t1];
-                t2 += numbArrry[t1, n];
+                rowSum += numbArray[n, m];
+                columnSum += numbArray[m, n];
             }
             // Any row or column that misses ansNumb ends the check, so the puzzle opens only when
             // all eight sums match.
-            if (t != ansNumb || t2 != ansNumb)
+            if (rowSum != ansNumb || columnSum != ansNumb)
             {
                 return;
             }
@@ -263,7 +259,7 @@ public class changePosOP_shudu : baseGuizi
         SeleTransform.Find(go.name).gameObject.SetActive(false);
     }
 
-    void showOutLin(GameObject go)
+    void showOutLine(GameObject go)
     {
         SeleTransform.Find(go.name).gameObject.SetActive(true);
     }
@@ -279,7 +275,7 @@ public class changePosOP_shudu : baseGuizi
             return;
         }
         init(go);
-        go.transform.Find(numb[int.Parse(go.name) - 1] + string.Empty).gameObject.SetActive(true);
+        go.transform.Find(numb[int.Parse(go.name) - 1].ToString()).gameObject.SetActive(true);
     }
 
     /// <summary>
