@@ -10,15 +10,15 @@ public class click_by_one_by : baseGuizi {
     public string Answerstr;
     string nextNumb;
     int index;
-    string[] st;
+    string[] steps;
     bool isOver;
     // Use this for initialization
     void Start()
     {
-        // st stays null if Answerstr is empty, and check then fails on the first tap.
+        // steps stays null if Answerstr is empty, and check then fails on the first tap.
         if (Answerstr != string.Empty)
         {
-            st = Answerstr.Split(',');
+            steps = Answerstr.Split(',');
             index = 0;
         }
     }
@@ -28,10 +28,10 @@ public class click_by_one_by : baseGuizi {
     /// </summary>
     void init()
     {
-        Transform t = transform.Find("btn");
-        for (int i = 0; i < t.childCount; i++)
+        Transform btnRoot = transform.Find("btn");
+        for (int i = 0; i < btnRoot.childCount; i++)
         {
-            t.GetChild(i).GetChild(0).gameObject.SetActive(false);
+            btnRoot.GetChild(i).GetChild(0).gameObject.SetActive(false);
         }
     }
 
@@ -155,11 +155,11 @@ public class click_by_one_by : baseGuizi {
         }
     }
 
-    void OpenEffect(Transform go)
+    void OpenEffect(Transform btn)
     {
-        if (go.GetChild(0) != null)
+        if (btn.GetChild(0) != null)
         {
-            go.GetChild(0).gameObject.SetActive(true);
+            btn.GetChild(0).gameObject.SetActive(true);
         }
     }
 
@@ -169,11 +169,11 @@ public class click_by_one_by : baseGuizi {
     /// </summary>
     bool check(string numb)
     {
-        if (int.Parse(st[index]) == int.Parse(numb))
+        if (int.Parse(steps[index]) == int.Parse(numb))
         {
             // On the last step it opens only if GetCanOp allows; otherwise the sequence simply
             // restarts.
-            if (index == st.Length - 1)
+            if (index == steps.Length - 1)
             {
                 if (GetCanOp())
                 {

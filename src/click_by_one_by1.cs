@@ -9,14 +9,14 @@ public class click_by_one_by1 : baseGuizi {
     public string Answerstr;
     string nextNumb;
     int index;
-    string[] st;
+    string[] steps;
     bool isOver;
     // Use this for initialization
     void Start()
     {
         if (Answerstr != string.Empty)
         {
-            st = Answerstr.Split(',');
+            steps = Answerstr.Split(',');
             index = 0;
         }
     }
@@ -143,9 +143,9 @@ public class click_by_one_by1 : baseGuizi {
     /// </summary>
     bool check(string numb)
     {
-        if (int.Parse(st[index]) == int.Parse(numb))
+        if (int.Parse(steps[index]) == int.Parse(numb))
         {
-            if (index == st.Length - 1)
+            if (index == steps.Length - 1)
             {
                 print(11);
                 if (GetCanOp())

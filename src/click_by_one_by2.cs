@@ -11,14 +11,14 @@ public class click_by_one_by2 : baseGuizi {
     public string Answerstr;
     string nextNumb;
     int index;
-    string[] st;
+    string[] steps;
     bool isOver;
     // Use this for initialization
     void Start()
     {
         if (Answerstr != string.Empty)
         {
-            st = Answerstr.Split(',');
+            steps = Answerstr.Split(',');
             index = 0;
         }
     }
@@ -140,13 +140,13 @@ public class click_by_one_by2 : baseGuizi {
     /// Shows the first child, fades it to full alpha over 0.8s, then hides it again; the image's
     /// starting alpha decides what can be seen.
     /// </summary>
-    void OpenEffect(Transform go)
+    void OpenEffect(Transform btn)
     {
-        if (go.GetChild(0) != null)
+        if (btn.GetChild(0) != null)
         {
-            go.GetChild(0).gameObject.SetActive(true);
-            go.GetChild(0).GetComponent<Image>().DOFade(1, 0.8f).OnComplete(() => {
-                go.GetChild(0).gameObject.SetActive(false);
+            btn.GetChild(0).gameObject.SetActive(true);
+            btn.GetChild(0).GetComponent<Image>().DOFade(1, 0.8f).OnComplete(() => {
+                btn.GetChild(0).gameObject.SetActive(false);
             });
         }
     }
@@ -157,9 +157,9 @@ public class click_by_one_by2 : baseGuizi {
     /// </summary>
     bool check(string numb)
     {
-        if (int.Parse(st[index]) == int.Parse(numb))
+        if (int.Parse(steps[index]) == int.Parse(numb))
         {
-            if (index == st.Length - 1)
+            if (index == steps.Length - 1)
             {
 
                 if (GetCanOp())

@@ -10,7 +10,7 @@ public class click_by_one_by3 : baseGuizi {
     public string Answerstr;
     string nextNumb;
     int index;
-    string[] st;
+    string[] steps;
     bool isOver;
     public Transform Tick;
     // Use this for initialization
@@ -18,7 +18,7 @@ public class click_by_one_by3 : baseGuizi {
     {
         if (Answerstr != string.Empty)
         {
-            st = Answerstr.Split(',');
+            steps = Answerstr.Split(',');
             index = 0;
         }
     }
@@ -92,9 +92,9 @@ public class click_by_one_by3 : baseGuizi {
 
     bool check(string numb)
     {
-        if (int.Parse(st[index]) == int.Parse(numb))
+        if (int.Parse(steps[index]) == int.Parse(numb))
         {
-            if (index == st.Length - 1)
+            if (index == steps.Length - 1)
             {
                 print(11);
                 if (GetCanOp())

@@ -9,14 +9,14 @@ public class click_by_one_by4 : baseGuizi {
     public string Answerstr;
     string nextNumb;
     int index;
-    string[] st;
+    string[] steps;
     bool isOver;
     // Use this for initialization
     void Start()
     {
         if (Answerstr != string.Empty)
         {
-            st = Answerstr.Split(',');
+            steps = Answerstr.Split(',');
             index = 0;
         }
     }
@@ -27,10 +27,10 @@ public class click_by_one_by4 : baseGuizi {
     void init()
     {
         index = 0;
-        Transform t = transform.Find("btn");
-        for (int i = 0; i < t.childCount; i++)
+        Transform btnRoot = transform.Find("btn");
+        for (int i = 0; i < btnRoot.childCount; i++)
         {
-            t.GetChild(i).GetChild(0).gameObject.SetActive(false);
+            btnRoot.GetChild(i).GetChild(0).gameObject.SetActive(false);
         }
     }
 
@@ -155,11 +155,11 @@ public class click_by_one_by4 : baseGuizi {
     /// GetChild(0) throws when there are no children instead of returning null, so the null check
     /// never catches a missing child.
     /// </summary>
-    void OpenEffect(Transform go)
+    void OpenEffect(Transform btn)
     {
-        if (go.GetChild(0) != null)
+        if (btn.GetChild(0) != null)
         {
-            go.GetChild(0).gameObject.SetActive(true);
+            btn.GetChild(0).gameObject.SetActive(true);
         }
     }
 
@@ -169,9 +169,9 @@ public class click_by_one_by4 : baseGuizi {
     /// </summary>
     bool check(string numb)
     {
-        if (int.Parse(st[index]) == int.Parse(numb))
+        if (int.Parse(steps[index]) == int.Parse(numb))
         {
-            if (index == st.Length - 1)
+            if (index == steps.Length - 1)
             {
                 if (GetCanOp())
                 {

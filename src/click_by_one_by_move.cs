@@ -10,14 +10,14 @@ public class click_by_one_by_move : baseGuizi {
     public string Answerstr;
     string nextNumb;
     int index;
-    string[] st;
+    string[] steps;
     bool isOver;
     // Use this for initialization
     void Start()
     {
         if (Answerstr != string.Empty)
         {
-            st = Answerstr.Split(',');
+            steps = Answerstr.Split(',');
             index = 0;
         }
     }
@@ -149,9 +149,9 @@ public class click_by_one_by_move : baseGuizi {
     /// </summary>
     bool check(string numb)
     {
-        if (int.Parse(st[index]) == int.Parse(numb))
+        if (int.Parse(steps[index]) == int.Parse(numb))
         {
-            if (index == st.Length - 1)
+            if (index == steps.Length - 1)
             {
                 print(11);
                 if (GetCanOp())
