@@ -14,10 +14,10 @@ public class chose1to2 : baseGuizi {
         {
             seleRoot[i].gameObject.SetActive(false);
         }
-        // Unity's int Random.Range leaves out the max, so t is always a valid index; an empty
+        // Unity's int Random.Range leaves out the max, so index is always valid; an empty
         // array makes the index fail.
-        int t = Random.Range(0, seleRoot.Length);
-        seleRoot[t].gameObject.SetActive(true);
+        int index = Random.Range(0, seleRoot.Length);
+        seleRoot[index].gameObject.SetActive(true);
     }
 
     // Update is called once per frame

@@ -78,14 +78,14 @@ public class click_by_one_by3 : baseGuizi {
             // The return tween runs from OnKill, so it fires after a normal finish as well as when
             // the tween is interrupted.
             Tick.DOLocalRotate(new Vector3(0, 0, -30), 0.5f).OnKill(() => {
-                Tick.DOLocalRotate(new Vector3(0, 0, 0), 0.2f);
+                Tick.DOLocalRotate(Vector3.zero, 0.2f);
             });
         }
         else if(go.name == "2")
         {
             Tick.DOLocalRotate(new Vector3(0, 0, 30), 0.5f).OnKill(() =>
             {
-                Tick.DOLocalRotate(new Vector3(0, 0, 0), 0.2f);
+                Tick.DOLocalRotate(Vector3.zero, 0.2f);
             });
         }
     }

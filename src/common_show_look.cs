@@ -39,7 +39,7 @@ public class common_show_look : MonoBehaviour {
         }
         // The return button shows only after the scale-in ends or is killed, so it cannot close
         // the view mid-animation.
-        image.DOScale(new Vector3(1, 1, 1), GameManager.sceneAnimTime).SetEase(Ease.OutBack).OnKill(() => {
+        image.DOScale(Vector3.one, GameManager.sceneAnimTime).SetEase(Ease.OutBack).OnKill(() => {
             btn_return.gameObject.SetActive(true);
         });
     }
@@ -52,28 +52,27 @@ public class common_show_look : MonoBehaviour {
         if (go != null && go.name.Contains("LookItem"))
         {
             string path = "item" + GameManager.cur_level + "/";
-            Sprite s = Resources.Load(path + go.name, typeof(Sprite)) as Sprite;
-            if (s == null)
+            Sprite sprite = Resources.Load<Sprite>(path + go.name);
+            if (sprite == null)
             {
                 print("没有找到资源" + go.name);
                 return;
             }
             image = transform.Find("image");
-            image.GetComponent<Image>().sprite = s;
+            image.GetComponent<Image>().sprite = sprite;
             image.GetComponent<Image>().SetNativeSize();
         }
     }
 
     public void Click(GameObject go)
     {
-        Transform t = go.transform;
-        if (t == btn_return)
+        if (go.transform == btn_return)
         {
             btn_return.gameObject.SetActive(false);
             audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
             // The button is hidden first so a second tap can't start another close; the panel
             // closes when the shrink ends.
-            image.DOScale(new Vector3(0, 0, 0), 0.2f).SetEase(Ease.InBack).OnKill(over);
+            image.DOScale(Vector3.zero, 0.2f).SetEase(Ease.InBack).OnKill(over);
         }
     }
 
